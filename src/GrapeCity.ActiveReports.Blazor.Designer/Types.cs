@@ -1,0 +1,101 @@
+using JsonIgnore = System.Text.Json.Serialization.JsonIgnoreAttribute;
+using JsonIgnoreCondition = System.Text.Json.Serialization.JsonIgnoreCondition;
+
+namespace GrapeCity.ActiveReports.Blazor.Designer
+{
+	/// <summary>
+	/// Represents information about Rdl Designer application.
+	/// </summary>
+	public class About
+	{
+		/// <summary>
+		/// Information about help.
+		/// </summary>
+		[JsonIgnore(Condition = JsonIgnoreCondition.WhenWritingNull)]
+		public Help Help { get; set; }
+
+		/// <summary>
+		/// Rdl Designer title.
+		/// </summary>
+		[JsonIgnore(Condition = JsonIgnoreCondition.WhenWritingNull)]
+		public string ApplicationTitle { get; set; }
+
+		/// <summary>
+		/// Rdl Designer short title.
+		/// </summary>
+		[JsonIgnore(Condition = JsonIgnoreCondition.WhenWritingNull)]
+		public string ApplicationTitleCompact { get; set; }
+
+		/// <summary>
+		/// Rdl Designer version.
+		/// </summary>
+		[JsonIgnore(Condition = JsonIgnoreCondition.WhenWritingNull)]
+		public string ApplicationVersion { get; set; }
+
+		/// <summary>
+		/// Core library version.
+		/// </summary>
+		[JsonIgnore(Condition = JsonIgnoreCondition.WhenWritingNull)]
+		public string CoreVersion { get; set; }
+	}
+
+	/// <summary>
+	/// Provides links information used in <see cref="About"/>.
+	/// </summary>
+	public class Help
+	{
+		/// <summary>
+		/// General link.
+		/// </summary>
+		[JsonIgnore(Condition = JsonIgnoreCondition.WhenWritingNull)]
+		public Link General { get; set; }
+
+		/// <summary>
+		/// Transformation link.
+		/// </summary>
+		[JsonIgnore(Condition = JsonIgnoreCondition.WhenWritingNull)]
+		public Link Transformation { get; set; }
+	}
+
+	/// <summary>
+	/// Contains information about link such as href and text.
+	/// </summary>
+	public class Link
+	{
+		/// <summary>
+		/// Link description.
+		/// </summary>
+		[JsonIgnore(Condition = JsonIgnoreCondition.WhenWritingNull)]
+		public string Text { get; set; }
+
+		/// <summary>
+		/// Link url.
+		/// </summary>
+		[JsonIgnore(Condition = JsonIgnoreCondition.WhenWritingNull)]
+		public string Url { get; set; }
+	}
+
+	/// <summary>
+	/// Contains information about opened document such as name, id and type.
+	/// </summary>
+	public class CurrentDocumentInfo
+	{
+		/// <summary>
+		/// Document id.
+		/// </summary>
+		[JsonIgnore(Condition = JsonIgnoreCondition.WhenWritingNull)]
+		public string Id { get; set; }
+
+		/// <summary>
+		/// Document name.
+		/// </summary>
+		[JsonIgnore(Condition = JsonIgnoreCondition.WhenWritingNull)]
+		public string Name { get; set; }
+
+		/// <summary>
+		/// Document type.
+		/// </summary>
+		[JsonIgnore(Condition = JsonIgnoreCondition.WhenWritingNull)]
+		public SupportedDocumentType? Type { get; set; }
+	}
+}
