@@ -98,4 +98,72 @@ namespace GrapeCity.ActiveReports.Blazor.Designer
 		[JsonIgnore(Condition = JsonIgnoreCondition.WhenWritingNull)]
 		public SupportedDocumentType? Type { get; set; }
 	}
+
+	/// <summary>Tells which document is saved.</summary>
+	public class SaveDocumentInfo
+	{
+		/// <summary>Document id.</summary>
+		[JsonIgnore(Condition = JsonIgnoreCondition.WhenWritingNull)]
+		public string Id { get; set; }
+
+		/// <summary>Document name.</summary>
+		[JsonIgnore(Condition = JsonIgnoreCondition.WhenWritingNull)]
+		public string Name { get; set; }
+	}
+
+	/// <summary>Tells which document was opened, with its content.</summary>
+	public class OpenDocumentInfo
+	{
+		/// <summary>Document id.</summary>
+		[JsonIgnore(Condition = JsonIgnoreCondition.WhenWritingNull)]
+		public string Id { get; set; }
+
+		/// <summary>Document name.</summary>
+		[JsonIgnore(Condition = JsonIgnoreCondition.WhenWritingNull)]
+		public string Name { get; set; }
+
+		/// <summary>Document content.</summary>
+		[JsonIgnore(Condition = JsonIgnoreCondition.WhenWritingNull)]
+		public string Content { get; set; }
+	}
+
+	/// <summary>Tells which document was created.</summary>
+	public class CreateDocumentInfo
+	{
+		/// <summary>Document name.</summary>
+		[JsonIgnore(Condition = JsonIgnoreCondition.WhenWritingNull)]
+		public string Name { get; set; }
+
+		/// <summary>Document type.</summary>
+		[JsonIgnore(Condition = JsonIgnoreCondition.WhenWritingNull)]
+		public SupportedDocumentType? Type { get; set; }
+	}
+
+	/// <summary>Says what document to create.</summary>
+	public class CreateDocumentOptions
+	{
+		/// <summary>Document type.</summary>
+		[JsonIgnore(Condition = JsonIgnoreCondition.WhenWritingNull)]
+		public SupportedDocumentType? Type { get; set; }
+	}
+
+	/// <summary>Holds the document info after it changed.</summary>
+	public class UpdateDocumentOptions
+	{
+		/// <summary>Document id.</summary>
+		[JsonIgnore(Condition = JsonIgnoreCondition.WhenWritingNull)]
+		public string Id { get; set; }
+
+		/// <summary>Document name.</summary>
+		[JsonIgnore(Condition = JsonIgnoreCondition.WhenWritingNull)]
+		public string Name { get; set; }
+
+		/// <summary>Document platform.</summary>
+		[JsonIgnore(Condition = JsonIgnoreCondition.WhenWritingNull)]
+		public PlatformType? Platform { get; set; }
+
+		/// <summary>Document type.</summary>
+		[JsonIgnore(Condition = JsonIgnoreCondition.WhenWritingNull)]
+		public DocumentType? Type { get; set; }
+	}
 }

@@ -99,4 +99,11 @@ namespace GrapeCity.ActiveReports.Blazor.Designer.I
             writer.WriteEndObject();
         }
     }
+
+    internal class JsonCamelCaseStringConverter<T> : JsonStringEnumConverter<T> where T : struct, Enum
+    {
+        public JsonCamelCaseStringConverter() : base(JsonNamingPolicy.CamelCase)
+        {
+        }
+    }
 }

@@ -9,10 +9,10 @@ namespace GrapeCity.ActiveReports.Blazor.Designer.I
 	/// <summary>
 	/// Represents Rdl Designer.
 	/// </summary>
-	internal class Designer : IAsyncDisposable
+	internal class DesignerWrapper : IAsyncDisposable
 	{
 		private readonly IJSObjectReference _jsInstance;
-		private readonly DotNetObjectReference<Designer> _objRef;
+		private readonly DotNetObjectReference<DesignerWrapper> _objRef;
 		private DesignerSettings _settings;
 		internal readonly Documents Documents;
 		internal readonly Notifications Notifications;
@@ -21,10 +21,10 @@ namespace GrapeCity.ActiveReports.Blazor.Designer.I
 		private const long MaxAllowedSize = 500 * 1024 * 1024;
 
 		/// <summary>
-		/// Initializes new instance of  <see cref="Designer"/>.
+		/// Initializes new instance of  <see cref="DesignerWrapper"/>.
 		/// </summary>
 		/// <param name="jsInstance">Designer instance.</param>
-		public Designer(IJSObjectReference jsInstance)
+		public DesignerWrapper(IJSObjectReference jsInstance)
 		{
 			_jsInstance = jsInstance;
 			Documents = new Documents(jsInstance);

@@ -234,7 +234,7 @@ public class ReportDesigner : ComponentBase, IAsyncDisposable
     #region Designer stuff
 
     private DesignerWrapper _designer;
-    private string _designerId;
+    private readonly string _designerId = "ar-designer-" + System.Threading.Interlocked.Increment(ref _index);
     private static int _index;
 
     #endregion Designer stuff
