@@ -1,0 +1,12 @@
+using BlazorDesignerServer.Components;
+using WebDesigner;
+
+var builder = WebApplication.CreateBuilder(args);
+builder.Services.AddRazorComponents().AddInteractiveServerComponents();
+
+var app = builder.Build();
+app.UseAntiforgery();
+app.MapStaticAssets();
+app.MapReportServer(Path.Combine(app.Environment.ContentRootPath, "resources"));
+app.MapRazorComponents<App>().AddInteractiveServerRenderMode();
+app.Run();
