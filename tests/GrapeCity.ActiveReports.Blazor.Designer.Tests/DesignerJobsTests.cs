@@ -40,15 +40,15 @@ public class DesignerJobsTests : IClassFixture<DesignerHost>
     [Fact]
     public async Task SendsRequestsToTheServerUrlWithTheHeadersOfOnBeforeRequest()
     {
-        var requests = new List<IRequest>();
         var server = new ServerSettings { Url = host.Url + "other/", OnBeforeRequest = init => { init.Headers["X-Test"] = "yes"; return init; } };
         var (page, harness) = await host.Open(("ServerSettings", server));
-        page.Request += (_, request) => requests.Add(request);
-        await harness.Run(d => d.Documents.OpenById("Sample.rdlx", SupportedDocumentType.cpl).AsTask());
-        await harness.Run(d => d.Documents.SaveById("Server.rdlx").AsTask());
+        var requests = new List<IRequest>
+        {
+            await page.RunAndWaitForRequestFinishedAsync(() => harness.Run(d => d.Documents.OpenById("Sample.rdlx", SupportedDocumentType.cpl).AsTask())),
+            await page.RunAndWaitForRequestFinishedAsync(() => harness.Run(d => d.Documents.SaveById("Server.rdlx").AsTask()))
+        };
         (page, harness) = await host.Open();
-        page.Request += (_, request) => requests.Add(request);
-        await harness.Run(d => d.Documents.OpenById("Sample.rdlx", SupportedDocumentType.cpl).AsTask());
+        requests.Add(await page.RunAndWaitForRequestFinishedAsync(() => harness.Run(d => d.Documents.OpenById("Sample.rdlx", SupportedDocumentType.cpl).AsTask())));
 
         Assert.Equal([host.Url + "other/api/reports/Sample.rdlx", host.Url + "other/api/reports/Server.rdlx", host.Url + "api/reports/Sample.rdlx"],
             requests.ConvertAll(r => r.Url));
