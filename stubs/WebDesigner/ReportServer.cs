@@ -15,7 +15,10 @@ public static class ReportServer
     {
         endpoints.MapGet("/api/reports", () => Directory.GetFiles(folder).Select(Path.GetFileName).Order());
         endpoints.MapGet("/api/reports/{id}", (string id) =>
-            File.Exists(Path.Combine(folder, id)) ? Results.Text(File.ReadAllText(Path.Combine(folder, id))) : Results.NotFound());
+        {
+            var path = Path.Combine(folder, id);
+            return File.Exists(path) ? Results.Text(File.ReadAllText(path)) : Results.NotFound();
+        });
         endpoints.MapPut("/api/reports/{id}", async (string id, HttpRequest request) =>
         {
             using var reader = new StreamReader(request.Body);

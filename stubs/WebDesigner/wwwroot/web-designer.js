@@ -66,13 +66,17 @@ export const arWebDesigner = {
             return response;
         };
 
-        const change = content => {
-            undo.push(doc.content);
-            redo = [];
+        // Puts new content into the document as an edit: it is then unsaved, and the handler hears of it.
+        const setContent = content => {
             doc.content = text.value = content;
             doc.unsaved = true;
             render();
             handlers.onDocumentChanged?.({ document: info(), hasUnsavedChanges: true });
+        };
+        const change = content => {
+            undo.push(doc.content);
+            redo = [];
+            setContent(content);
         };
         const selected = () => text.value.slice(text.selectionStart, text.selectionEnd);
         const replaceSelection = insert => {
@@ -83,10 +87,7 @@ export const arWebDesigner = {
         text.addEventListener('input', () => change(text.value));
         const step = (from, to) => {
             to.push(doc.content);
-            doc.content = text.value = from.pop();
-            doc.unsaved = true;
-            render();
-            handlers.onDocumentChanged?.({ document: info(), hasUnsavedChanges: true });
+            setContent(from.pop());
         };
         const editor = {
             canUndo: () => !locked && undo.length > 0,
