@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Text.Json;
 using System.Text.Json.Serialization;
 
-namespace GrapeCity.ActiveReports.Blazor.Designer.I
+namespace GrapeCity.ActiveReports.Blazor.Designer.Internal
 {
     internal class JsonButtonItemConverter : JsonConverter<Dictionary<string, string>>
     {

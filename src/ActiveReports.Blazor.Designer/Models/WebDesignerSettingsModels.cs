@@ -1,4 +1,4 @@
-using GrapeCity.ActiveReports.Blazor.Designer.I;
+using GrapeCity.ActiveReports.Blazor.Designer.Internal;
 using System;
 using System.Collections.Generic;
 using System.Text.Json.Serialization;

@@ -1,5 +1,5 @@
 using System.Text.Json.Serialization;
-using GrapeCity.ActiveReports.Blazor.Designer.I;
+using GrapeCity.ActiveReports.Blazor.Designer.Internal;
 
 namespace GrapeCity.ActiveReports.Blazor.Designer;
 

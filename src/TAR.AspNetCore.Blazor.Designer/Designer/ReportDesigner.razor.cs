@@ -2,7 +2,7 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.JSInterop;
 using System;
 using System.Threading.Tasks;
-using GrapeCity.ActiveReports.Blazor.Designer.I;
+using GrapeCity.ActiveReports.Blazor.Designer.Internal;
 
 namespace GrapeCity.ActiveReports.Blazor.Designer;
 

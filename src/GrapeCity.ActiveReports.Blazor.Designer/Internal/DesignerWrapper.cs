@@ -4,7 +4,7 @@ using System.Text.Json;
 using System.Threading.Tasks;
 using Microsoft.JSInterop;
 
-namespace GrapeCity.ActiveReports.Blazor.Designer.I
+namespace GrapeCity.ActiveReports.Blazor.Designer.Internal
 {
 	/// <summary>
 	/// Represents Rdl Designer.
