@@ -1,5 +1,4 @@
-using JsonIgnore = System.Text.Json.Serialization.JsonIgnoreAttribute;
-using JsonIgnoreCondition = System.Text.Json.Serialization.JsonIgnoreCondition;
+using System.Text.Json.Serialization;
 
 namespace GrapeCity.ActiveReports.Blazor.Designer
 {

@@ -13,7 +13,7 @@ namespace GrapeCity.ActiveReports.Blazor.Designer
         /// <summary>Gets or sets the header.
         /// </summary>
         [JsonIgnore(Condition = JsonIgnoreCondition.WhenWritingNull)]
-        public String Header { get; set; }
+        public string Header { get; set; }
     }
 
     /// <summary>
